@@ -65,6 +65,26 @@ public class AIAgentEasy : AIAgent
         return hand[0];
     }
 
+    public override string FirstToThrow(CardSigns currentPlayingSign, int numberOfThrownCards)
+    {
+        return PickCard(hand, currentPlayingSign, numberOfThrownCards);
+    }
+
+    public override string SecondToThrow(CardSigns currentPlayingSign, int numberOfThrownCards)
+    {
+        return PickCard(hand, currentPlayingSign, numberOfThrownCards);
+    }
+
+    public override string ThirdToThrow(CardSigns currentPlayingSign, int numberOfThrownCards)
+    {
+        return PickCard(hand, currentPlayingSign, numberOfThrownCards);
+    }
+
+    public override string FourthToThrow(CardSigns currentPlayingSign, int numberOfThrownCards)
+    {
+        return PickCard(hand, currentPlayingSign, numberOfThrownCards);
+    }
+
     public override int MakeBid(int highestBid, bool canPass)
     {
         // Passing with under 10 points is only allowed when canPass is set; otherwise the bands

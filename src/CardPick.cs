@@ -65,9 +65,9 @@ public class CardPick : MonoBehaviour {
 			transform.localRotation = Quaternion.Euler(Vector3.zero);
 		}
 		oldParent = transform.parent;
-		// Taken right after the snap or at the start of the animation, so the saved world pose is
-		// what Throw measures against.
-		lastPosition = transform.position;
+		// The slot's own position, where the card comes to rest after the snap or the animation,
+		// is what Throw measures against.
+		lastPosition = oldParent.position;
 		lastRotation = transform.rotation;
 		cardArrayIndex = arrayPositionIndex;
 	}

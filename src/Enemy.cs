@@ -382,13 +382,13 @@ public class Enemy : IParticipant
 
     /// <summary>
     /// Closes a trick: the card just played becomes the previous one and is logged in the shared
-    /// thrownSoFar list. That entry uses the enum name plus rank, not the short card code.
+    /// thrownSoFar list as its card code, suit letter plus rank, e.g. "h12".
     /// </summary>
     public void ResetSet()
     {
         previousThrownCardSign = currentThrownCardSign;
         previousThrownCardNum = currentThrownCardNum;
-        AIAgent.thrownSoFar.Add(currentThrownCardSign + "" + currentThrownCardNum);
+        AIAgent.thrownSoFar.Add(char.ToLower(currentThrownCardSign.ToString()[0]) + "" + currentThrownCardNum);
         currentThrownCardSign = CardSigns.NoSign;
         currentThrownCardNum = 0;
 

@@ -168,7 +168,7 @@ public class GameMind : MonoBehaviour {
 			enemy2.ResetSet();
 			enemy3.ResetSet();
 			
-			previousPlayingSign = currentTarneebSign;
+			previousPlayingSign = currentPlayingSign;
 		}
 		else{
 			// Set before the notifications fire, so a later OnStartPlaying does nothing once all

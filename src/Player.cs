@@ -339,15 +339,15 @@ public class Player : IParticipant {
      }
 
      /// <summary>
-     /// Called after tricks 1 to 12. An enum plus a string concatenates the enum name, so Hearts
-     /// and 12 record "Hearts12".
+     /// Called after tricks 1 to 12. The card is recorded as its code, suit letter and rank, so
+     /// Hearts and 12 record "h12".
      /// </summary>
      public void ResetSet()
      {
           previousThrownCardSign = currentThrownCardSign;
 		previousThrownCardNum = currentThrownCardNum;
 		
-          AIAgent.thrownSoFar.Add(currentThrownCardSign + currentThrownCardNum.ToString());
+          AIAgent.thrownSoFar.Add(char.ToLower(currentThrownCardSign.ToString()[0]) + currentThrownCardNum.ToString());
           
 		currentThrownCardSign = CardSigns.NoSign;
 		currentThrownCardNum = 0;

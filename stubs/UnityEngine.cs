@@ -111,7 +111,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject owner;
-		internal int id;
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
@@ -392,7 +391,6 @@ namespace UnityEngine
 		internal static string pendingScene;
 		internal static bool loading;
 		static int frameCount;
-		static int lastId;
 		static Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -454,7 +452,6 @@ namespace UnityEngine
 		internal static void Attach(GameObject g, Component c)
 		{
 			c.owner = g;
-			c.id = ++lastId;
 			g.components.Add(c);
 		}
 

@@ -71,7 +71,7 @@ public static class Host
 	}
 
 	/// <summary>Presses on the point, moves the pointer straight up over ten frames and lets go.</summary>
-	static void Drag(Vector3 from, float up)
+	public static void Drag(Vector3 from, float up)
 	{
 		Input.mousePosition = from;
 		Input.mouseButtonDown = true;

@@ -1191,6 +1191,7 @@ public abstract class AIAgent
 								handAndPartnerCards.RemoveAt(0);
 								handAndPartnerCards.Add(currCardval);
 								handAndPartnerCards.Sort((int a, int b) => a.CompareTo(b));
+								break;
 							}
 						}
 					}
@@ -1234,6 +1235,7 @@ public abstract class AIAgent
 								handAndPartnerCards.RemoveAt(0);
 								handAndPartnerCards.Add(currCardval);
 								handAndPartnerCards.Sort((int a, int b) => a.CompareTo(b));
+								break;
 							}
 						}
 					}
@@ -1277,6 +1279,7 @@ public abstract class AIAgent
 								handAndPartnerCards.RemoveAt(0);
 								handAndPartnerCards.Add(currCardval);
 								handAndPartnerCards.Sort((int a, int b) => a.CompareTo(b));
+								break;
 							}
 						}
 					}
@@ -1320,6 +1323,7 @@ public abstract class AIAgent
 								handAndPartnerCards.RemoveAt(0);
 								handAndPartnerCards.Add(currCardval);
 								handAndPartnerCards.Sort((int a, int b) => a.CompareTo(b));
+								break;
 							}
 						}
 					}

@@ -23,9 +23,9 @@ public class AIAgentImpossible : AIAgent
     {
         if (CheckPullTarneeb())
             return GetHighestOfSuit(GameMind.currentTarneebSign);
-        // After the agent's own trump pull, CheckPullTarneebPartner leads a low trump, which runs
-        // before any other lead choice.
-        if (CheckPullTarneebPartner())
+        // After the agent's own trump pull, CheckPullTarneebPartner leads a low trump, when one is
+        // held, before any other lead choice.
+        if (CheckPullTarneebPartner() && GetLowestOfSuit(GameMind.currentTarneebSign) != string.Empty)
             return GetLowestOfSuit(GameMind.currentTarneebSign);
 
         // The helper is called twice; the first call only checks whether it returns an empty
@@ -45,7 +45,7 @@ public class AIAgentImpossible : AIAgent
             return GetHighestOfSuit(setWin);
 
         setWin = GetSuitWithCardToWinSet(partner);
-        if (setWin != CardSigns.NoSign)
+        if (setWin != CardSigns.NoSign && GetLowestOfSuit(setWin) != string.Empty)
             return GetLowestOfSuit(setWin);
 
         string lastCard = GetLastCardOfSuit();
@@ -117,11 +117,15 @@ public class AIAgentImpossible : AIAgent
 
         else if (NumOfTatneebs(me) > 0)
         {
-            // Otherwise trump with the top trump if held, else with the second-highest trump.
+            // Otherwise trump with the top trump if held, else with the second-highest trump when
+            // more than four are held, else with the lowest trump.
             if (IsHighestCardOfSuit(GameMind.currentTarneebSign, me))
                 return GetHighestOfSuit(GameMind.currentTarneebSign);
 
-            return GetSecondHighestOfPlayerTarneeb(GameMind.currentTarneebSign);
+            if (GetSecondHighestOfPlayerTarneeb(GameMind.currentTarneebSign) != string.Empty)
+                return GetSecondHighestOfPlayerTarneeb(GameMind.currentTarneebSign);
+
+            return GetLowestOfSuit(GameMind.currentTarneebSign);
         }
         // Without trump, discard from the suit with the most points, then from the one with the
         // highest card value, and fall back to the lowest card.

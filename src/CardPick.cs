@@ -116,10 +116,11 @@ public class CardPick : MonoBehaviour {
 
 	/// <summary>
 	/// Does nothing if an animation is already running on this card, so a second call while moving
-	/// is dropped rather than queued. cardSize is not applied.
+	/// is dropped rather than queued; only a throw always runs, so its OnCardThrow goes out.
+	/// cardSize is not applied.
 	/// </summary>
 	IEnumerator MoveFromTo (Vector3 pointA, Vector3 pointB, Quaternion cardRotation, Vector3 cardSize, float time, bool thrown) {
-		if (!moving) {
+		if (!moving || thrown) {
 			moving = true;
 			float t = 0f;
 			while (t < 1.0f) {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -24,5 +25,36 @@ public class AgentFixTests
 		AIAgent agent = (AIAgent)typeof(Enemy).GetField("agent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(seat2);
 		Assert.Equal("h13", seat2.Hearts[0]);
 		Assert.True(agent.IsHighestCardOfSuit(CardSigns.Hearts, seat2));
+	}
+
+	[Fact]
+	public void TheStrongestAgentPlaysACardItHoldsAndCountsEachDefenderWinnerOnce()
+	{
+		Enemy left = new Enemy(0), me = new Enemy(1), right = new Enemy(2), partner = new Enemy(3);
+		left.SetHand(new[] { "h5", "d2", "d3", "d4" });
+		me.SetHand(new[] { "s5", "d9" });
+		right.SetHand(new[] { "h14", "d14", "s14" });
+		partner.SetHand(new[] { "d8", "c14", "c13", "c12", "c11" });
+		AIAgent agent = new AIAgentImpossible();
+		agent.CalculateHCP(me.Hand, me.Hearts, me.Spades, me.Diamonds, me.Clubs);
+		agent.SetPlayers(me, partner, right, left);
+		AIAgent.thrownSoFar = new List<string>();
+		GameMind.previousPlayingSign = CardSigns.NoSign;
+
+		// Second to play, out of hearts, with one trump that is not the top one.
+		GameMind.currentTarneebSign = CardSigns.Spades;
+		left.ThrowCard("h5");
+		Assert.Equal("s5", agent.PickCard(me.Hand, CardSigns.Hearts, 1));
+
+		// Only the right defender's ace of diamonds beats both of the side's top diamonds.
+		Assert.Equal(1, agent.CountEnemyWinningSets(CardSigns.Diamonds));
+
+		// Leading without trump, while the partner holds four trumps with the top one, and while
+		// the partner holds the top card of a suit this agent is out of.
+		foreach (CardSigns trump in new[] { CardSigns.Clubs, CardSigns.Hearts })
+		{
+			GameMind.currentTarneebSign = trump;
+			Assert.Contains(agent.PickCard(me.Hand, CardSigns.NoSign, 0), me.Hand);
+		}
 	}
 }

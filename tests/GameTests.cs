@@ -128,7 +128,12 @@ public class GameTests
 			string after = Host.Run(drag);
 			Assert.Equal(Play.Words(screen, "hand").Concat(Play.Words(screen, "table")), Play.Words(after, "hand").Concat(Play.Words(after, "table")));
 		}
-		screen = Host.Run("drag c14");
+		// Taken up again while it still slides back from a short drag, the card is thrown all the same.
+		Transform ace = Scenes.handSlots.Where(s => s.childCount > 0).Select(s => s.GetChild(0)).First(c => c.name == "c14");
+		Host.Drag(ace.position, 100);
+		Host.Run("wait 0.05");
+		Host.Drag(ace.position, 300);
+		screen = Host.Run("wait 5");
 		Assert.Equal(("1", "1", "+1"), (Play.Text(screen, "RoundUs"), Play.Text(screen, "RoundThem"), Play.Text(screen, "PlusOne")));
 		Assert.Equal(50, Play.Find<FloatingText>().transform.position.x);
 	}

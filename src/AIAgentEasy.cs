@@ -151,9 +151,9 @@ public class AIAgentEasy : AIAgent
         }
         else if (overallHCP >= 30 && overallHCP < 37)
         {
-            // From 30 to 36 points the bid is 11 regardless of highestBid, so it can equal or fall
-            // below the current highest bid.
-            return 11;
+            // From 30 to 36 points the bid is 11 while it still beats the highest bid.
+            if (highestBid < 11)
+                return 11;
         }
         else if (overallHCP >= 37)
         {

@@ -308,9 +308,9 @@ public class AIAgentHard : AIAgent
         }
         if (overallHCP >= 30 && overallHCP < 37)
         {
-            // The 30-36 band bids 11 only over a bid below 10; otherwise control falls through to
+            // The 30-36 band bids 11 only over a bid below 11; otherwise control falls through to
             // the final return 0.
-            if (highestBid < 10 && partner.CurrentBid != highestBid)
+            if (highestBid < 11 && partner.CurrentBid != highestBid)
                 return 11;
         }
         else if (overallHCP >= 25 && overallHCP < 30)

@@ -493,7 +493,7 @@ public class AIAgentSuperHard : AIAgent
                 {
                     if (IsHighestCardOfSuit(currentPlayingSign, me) && GetHighestOfSuit(currentPlayingSign) != string.Empty)
                     {
-                        return GetHighestOfSuit(currentPlayingSign);
+                        return GetHigherOfSuit(currentPlayingSign, winnerSoFar.CurrentThrownCardNumber);
                     }
 
                     string higherThanFirst = GetHigherOfSuit(currentPlayingSign, winnerSoFar.CurrentThrownCardNumber);
@@ -530,7 +530,7 @@ public class AIAgentSuperHard : AIAgent
                     {
                         if (IsHighestCardOfSuit(currentPlayingSign, me) && GetHighestOfSuit(currentPlayingSign) != string.Empty)
                         {
-                            return GetHighestOfSuit(currentPlayingSign);
+                            return GetHigherOfSuit(currentPlayingSign, winnerSoFar.CurrentThrownCardNumber);
                         }
 
                         string higherThanFirst = GetHigherOfSuit(currentPlayingSign, winnerSoFar.CurrentThrownCardNumber);
@@ -632,9 +632,9 @@ public class AIAgentSuperHard : AIAgent
         }
         else if (overallHCP >= 30 && overallHCP < 37)
         {
-            // In this band the agent bids 11 only while the highest bid is below 10; at 10 or
+            // In this band the agent bids 11 only while the highest bid is below 11; at 11 or
             // above it passes.
-            if (highestBid < 10 && partner.CurrentBid != highestBid)
+            if (highestBid < 11 && partner.CurrentBid != highestBid)
             {
                 return 11;
             }

@@ -20,12 +20,14 @@ public class ArrowScene : MonoBehaviour {
 	
 	public void ChangeTarget()
 	{
+		StopAllCoroutines();
 		StartCoroutine(moveToTarget());
 	}
 	
 	
 	public void Ping()
 	{
+		StopAllCoroutines();
 		StartCoroutine(PingPong());
 	}
 		
@@ -53,8 +55,8 @@ public class ArrowScene : MonoBehaviour {
 		}
 		
 		// Backs off along the arrow's own negative z axis until it is distance + 20 away. Then
-		// Ping starts the cycle again, endlessly. Each ChangeTarget or Ping call adds another
-		// coroutine.
+		// Ping starts the cycle again, endlessly. Each ChangeTarget or Ping call stops the
+		// running coroutine first.
 		while(Vector3.Distance(target.position, transform.position) < distance + 20)
 		{
 			Vector3 localTemp = transform.InverseTransformPoint(transform.position);

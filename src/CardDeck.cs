@@ -56,7 +56,7 @@ public class CardDeck
             shuffledDeck = testDeck;
             return;
         }
-        UnityEngine.Random.seed = DateTime.Now.Millisecond;
+        UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
 
 
         // Draws each card at random from the ones left, 52 times, emptying deck; ResetDeck then

@@ -12,9 +12,8 @@ public class CircleTest : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Integer division: with 7 avatars the step is 51 degrees, not 51.43, so the last gap is
-		// wider. No avatars means a division by zero.
-		float ang = 360 / avatars.Length;
+		// With 7 avatars the step is 51.43 degrees, so every gap is the same.
+		float ang = 360f / avatars.Length;
 		float curAng = 0;
 		foreach(Transform avatar in avatars) {
 			avatar.position = RandomCircle(transform.position, radius, curAng);

@@ -620,10 +620,10 @@ public class SceneManager : MonoBehaviour {
 
 	/// <summary>
 	/// The guard stops the banner from being moved twice if the notification arrives while already
-	/// paused.
+	/// paused or while the round's score banner is up.
 	/// </summary>
 	void OnGamePause (Notification note) {
-		if (gamePause)
+		if (gamePause || scoreBanner.transform.childCount == 0)
 			return ;
 
 		pauseBlock.active = true ;

@@ -206,6 +206,8 @@ namespace UnityEngine
 					c.done = true;
 		}
 
+		public void StopAllCoroutines() { Engine.Stop(this); }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -500,7 +502,7 @@ namespace UnityEngine
 			return tree;
 		}
 
-		static void Stop(MonoBehaviour m)
+		internal static void Stop(MonoBehaviour m)
 		{
 			foreach (Coroutine c in coroutines)
 				if (c.owner == m)
